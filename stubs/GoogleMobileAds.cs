@@ -1,0 +1,40 @@
+// Stand-in for the Google Mobile Ads plug-in (an ad service): no ads are served; what would be
+// loaded, shown and destroyed is printed.
+using UnityEngine;
+
+namespace GoogleMobileAds.Api
+{
+    public enum AdSize { SmartBanner }
+
+    public enum AdPosition { Top }
+
+    public class AdRequest
+    {
+        public class Builder
+        {
+            public AdRequest Build() => new AdRequest();
+        }
+    }
+
+    public class InterstitialAd
+    {
+        readonly string unitId;
+
+        public InterstitialAd(string unitId) => this.unitId = unitId;
+
+        public void LoadAd(AdRequest request) => Debug.Log("Interstitial loaded " + unitId);
+        public void Show() => Debug.Log("Interstitial shown " + unitId);
+        public void Destroy() => Debug.Log("Interstitial destroyed " + unitId);
+    }
+
+    public class BannerView
+    {
+        readonly string unitId;
+
+        public BannerView(string unitId, AdSize size, AdPosition position) => this.unitId = unitId;
+
+        public void LoadAd(AdRequest request) => Debug.Log("Banner loaded " + unitId);
+        public void Show() => Debug.Log("Banner shown " + unitId);
+        public void Destroy() => Debug.Log("Banner destroyed " + unitId);
+    }
+}
