@@ -14,9 +14,12 @@ namespace UnityEngine
     {
         public string name;
 
-        public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
+        static GameObject Owner(Object o) => (o as Component)?.gameObject ?? o as GameObject;
 
-        public static implicit operator bool(Object o) => o != null;
+        public static void DontDestroyOnLoad(Object target) => Owner(target).kept = true;
+
+        // An object dropped by a level load is false, as a destroyed one is in Unity.
+        public static implicit operator bool(Object o) => o != null && Owner(o)?.dropped != true;
     }
 
     public class GameObject : Object
