@@ -7,6 +7,7 @@ using GoogleMobileAds.Api;
 public class branding_script : MonoBehaviour {
 	
 	private InterstitialAd Inter;
+	private InterstitialAd Shown_inter;
 	private BannerView Banview;
 	public GoogleAnalyticsV4 googleAnalytics;
 	public string More_Games_Link = string.Empty; 
@@ -59,19 +60,27 @@ public class branding_script : MonoBehaviour {
 	}
 
 	public void call_admob_inter(){
+		// The interstitial shown last time is done with and is released before the next shows.
+		if(Shown_inter != null)
+			Shown_inter.Destroy();
 		Inter.Show();
+		Shown_inter = Inter;
 		// An interstitial shows only once, so a new one is requested right after showing. This
 		// also runs the Unity Ads setup again.
 		prepare_ads();
 	}
 
 	public void call_admob_banner(){
-		
+		// A destroyed banner cannot be shown again, so a new one is made in its place.
+		if(Banview == null)
+			prepare_banner();
 		Banview.Show();
 	}
 
 	public void destroy_banner(){
-		Banview.Destroy();
+		if(Banview != null)
+			Banview.Destroy();
+		Banview = null;
 	}
 
 	public void destroy_inter(){

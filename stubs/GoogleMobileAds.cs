@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads plug-in (an ad service): no ads are served; what would be
-// loaded, shown and destroyed is printed.
+// loaded, shown and destroyed is printed. A destroyed banner shows no more.
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -34,7 +34,9 @@ namespace GoogleMobileAds.Api
         public BannerView(string unitId, AdSize size, AdPosition position) => this.unitId = unitId;
 
         public void LoadAd(AdRequest request) => Debug.Log("Banner loaded " + unitId);
-        public void Show() => Debug.Log("Banner shown " + unitId);
-        public void Destroy() => Debug.Log("Banner destroyed " + unitId);
+        bool destroyed;
+
+        public void Show() => Debug.Log((destroyed ? "Destroyed banner not shown " : "Banner shown ") + unitId);
+        public void Destroy() { destroyed = true; Debug.Log("Banner destroyed " + unitId); }
     }
 }

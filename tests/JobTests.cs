@@ -173,6 +173,7 @@ public class JobTests
     public void PauseStopsTheGameAndResumeRestartsIt()
     {
         ToMap();
+        output.GetStringBuilder().Clear();
         Do("press for_key", "click Game_Manager game_pause", "wait 1");
         Assert.True(Find("race_paused") && Find("fin_cam") && !Find("main_cam") && !Find("gameplay"));
         Assert.Equal((0f, 0f, 0f), (Time.timeScale, Get<AudioSource>("PlayerCar").volume, Get<AudioSource>("Racer1").volume));
