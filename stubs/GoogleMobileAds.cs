@@ -30,12 +30,11 @@ namespace GoogleMobileAds.Api
     public class BannerView
     {
         readonly string unitId;
+        bool destroyed;
 
         public BannerView(string unitId, AdSize size, AdPosition position) => this.unitId = unitId;
 
         public void LoadAd(AdRequest request) => Debug.Log("Banner loaded " + unitId);
-        bool destroyed;
-
         public void Show() => Debug.Log((destroyed ? "Destroyed banner not shown " : "Banner shown ") + unitId);
         public void Destroy() { destroyed = true; Debug.Log("Banner destroyed " + unitId); }
     }
