@@ -24,8 +24,8 @@ public class Game_manager : MonoBehaviour {
 
 	public AudioSource ending_AS;
 
-	private AudioSource AS1;
-	private AudioSource AS2;
+	private AudioSource racer_AS;
+	private AudioSource player_AS;
 
 	private branding_script BS;
 
@@ -34,8 +34,8 @@ public class Game_manager : MonoBehaviour {
 	{
 		// The scene must contain objects named Racer1, PlayerCar and Branding, or these lookups
 		// fail at start.
-		AS1 = GameObject.Find("Racer1").GetComponent<AudioSource>();
-		AS2 = GameObject.Find("PlayerCar").GetComponent<AudioSource>();
+		racer_AS = GameObject.Find("Racer1").GetComponent<AudioSource>();
+		player_AS = GameObject.Find("PlayerCar").GetComponent<AudioSource>();
 		BS = GameObject.Find("Branding").GetComponent<branding_script>();
 	}
 	
@@ -58,8 +58,8 @@ public class Game_manager : MonoBehaviour {
 			race_paused.SetActive(false);
 			gameplay_s.SetActive(true);
 
-			AS1.volume = 1;
-			AS2.volume = 1;
+			racer_AS.volume = 1;
+			player_AS.volume = 1;
 
 			BS.destroy_banner();
 		}
@@ -73,8 +73,8 @@ public class Game_manager : MonoBehaviour {
 
 			gameplay_s.SetActive(false);
 
-			AS1.volume = 0;
-			AS2.volume = 0;
+			racer_AS.volume = 0;
+			player_AS.volume = 0;
 
 			BS.call_admob_banner();
 
@@ -92,8 +92,8 @@ public class Game_manager : MonoBehaviour {
 			return;
 		
 
-		AS1.volume = 0;
-		AS2.volume = 0;
+		racer_AS.volume = 0;
+		player_AS.volume = 0;
 		fin_cam.SetActive(true);
 		main_cam.SetActive(false);
 
