@@ -1,13 +1,13 @@
 using UnityEngine;
 
 public class respawner : MonoBehaviour {
-	float time_outs;
+	float time_left;
 	public Transform target;
 	public float time_out = 2;
 
 	// Use this for initialization
 	void Start () {
-		time_outs = time_out;
+		time_left = time_out;
 	}
 	
 	// Update is called once per frame
@@ -21,13 +21,13 @@ public class respawner : MonoBehaviour {
 		// A car below 1 unit/s for time_out seconds (2 by default) is moved to the respawn point.
 		// Any faster frame resets the timer.
 		if (GetComponent<Rigidbody>().velocity.magnitude < 1) {
-			time_outs = time_outs - Time.deltaTime;
-			if ( time_outs < 0 ){
-				time_outs = time_out;
+			time_left = time_left - Time.deltaTime;
+			if ( time_left < 0 ){
+				time_left = time_out;
 				respawn();
 			}
 		}else{
-			time_outs = time_out;
+			time_left = time_out;
 		}
 
 	}
