@@ -39,10 +39,9 @@ public class AI_checkpoints : MonoBehaviour {
 		}
 
 		if (other.transform.tag == "checkpoint" ) {
-			int temp_num = other.transform.gameObject.GetComponent<checkpoint>().checkpoint_num;
 			// Only the next expected checkpoint counts, so one that is skipped or entered twice
 			// changes nothing.
-			if (temp_num == checkpoint_number) {
+			if (other.transform.gameObject.GetComponent<checkpoint>().checkpoint_num == checkpoint_number) {
 				checkpoint_number = checkpoint_number +1;
 			}
 		}

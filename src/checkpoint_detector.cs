@@ -50,8 +50,7 @@ public class checkpoint_detector : MonoBehaviour {
 		}
 
 		if (other.transform.tag == "checkpoint" ) {
-			int temp_num = other.transform.gameObject.GetComponent<checkpoint>().checkpoint_num;
-			if (temp_num == checkpoint_number) {
+			if (other.transform.gameObject.GetComponent<checkpoint>().checkpoint_num == checkpoint_number) {
 				checkpoint_number = checkpoint_number +1;
 			}
 		}
